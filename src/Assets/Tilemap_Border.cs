@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+public class Tilemap_Border : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        GetComponent<Renderer>().enabled = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }   
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+
+using UnityEngine.UI;
+
+public class Batcave_Icon : MonoBehaviour
+{
+	[SerializeField]
+	GameObject _activeIcon;
+	void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+	public void Activate(bool value)
+	{
+		_activeIcon.SetActive(value);
+	}
+}
