@@ -1,0 +1,6 @@
+public static class Program
+{
+    static void Main()
+    {
+    }
+}
