@@ -75,6 +75,11 @@ namespace UnityEngine
             activeSelf = value;
         }
 
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)Add(typeof(T));
+        }
+
         public T GetComponent<T>()
         {
             foreach (Component component in components)

@@ -62,5 +62,14 @@ namespace UnityEngine
         {
             return new RaycastHit2D();
         }
+
+        // The physics step: bodies move by their velocity.
+        internal static void Step()
+        {
+            foreach (GameObject o in Host.objects.FindAll(o => o.activeSelf && o.GetComponent<Rigidbody2D>() != null))
+            {
+                o.transform.position += (Vector3)(o.GetComponent<Rigidbody2D>().velocity * Time.fixedDeltaTime);
+            }
+        }
     }
 }
