@@ -27,6 +27,26 @@ static class Play
         return GameObject.Find(name);
     }
 
+    // Takes every object of that name out of the scene, the way a script's Destroy does.
+    public static void Remove(string name)
+    {
+        for (GameObject o = Find(name); o != null; o = Find(name))
+        {
+            UnityEngine.Object.Destroy(o);
+            Run("0.02");
+        }
+    }
+
+    public static void Place(string name, float x, float y)
+    {
+        Find(name).transform.position = new Vector3(x, y, 0);
+    }
+
+    public static UI_Manager UI()
+    {
+        return Find("UI_Manager").GetComponent<UI_Manager>();
+    }
+
     public static int Count(string name)
     {
         return Run("look").Split(name + " (").Length - 1;

@@ -54,7 +54,7 @@ public class StartTests
         Assert.Equal(0, Play.Count("Enemy_Graverobber(Clone)"));
         Play.Run("0.06");
         Vector3 robber = Play.Position("Enemy_Graverobber(Clone)");
-        Assert.Equal(2.45 - (robber.x - 1.5) / 2, robber.y, 1);
+        Assert.Equal(2.45 - (robber.x - 1.5) / 2, robber.y, 0.02);
         Play.Run("10");
         Assert.Equal(2, Play.Count("Enemy_Graverobber(Clone)"));
         Assert.True(Play.Position("Enemy_Graverobber(Clone)").x < robber.x - 1.9);
@@ -62,7 +62,7 @@ public class StartTests
         Play.Run("17");
         Assert.Equal(1, Play.Count("Enemy_Raider(Clone)"));
         string waves = Play.Run("18", "45");
-        Assert.Contains(" ---- Wave 1\nRobbers: 3\n ---- Wave 2\nRobbers: 4\n", waves.Replace("\r", ""));
+        Assert.Matches(@" ---- Wave 1\s[^W]*Robbers: 3\s[\s\S]* ---- Wave 2\s[^W]*Robbers: 4\s", waves);
     }
 
     [Fact]

@@ -83,8 +83,8 @@ public class Enemy_Graverobber : MonoBehaviour
 		else if (other.name == "Defense_Bat(Clone)")
 		{
 			Destroy(other.gameObject);
-            TakeDamage(_batDamage);
             if (_health - 20 <= 0) _UI_Manager.AddScore(5);
+            TakeDamage(_batDamage);
         }
 
 		else if (other.name == "Defense_Batcave(Clone)")
@@ -100,8 +100,8 @@ public class Enemy_Graverobber : MonoBehaviour
 		else if (other.name == "Defense_Ghost(Clone)")
 		{
 			Destroy(other.gameObject);
-			TakeDamage(_ghostDamage);
 			if (_health - 20 <= 0) _UI_Manager.AddScore(5);
+			TakeDamage(_ghostDamage);
 			if (_speedModifier == 1)
 			{
 				thisRenderer.material.color = colorWhenHaunted;

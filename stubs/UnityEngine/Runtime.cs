@@ -87,6 +87,7 @@ namespace UnityEngine
             objects.ForEach(o => o.destroyed = true);
             objects.Clear();
             routines.Clear();
+            Physics2D.touching.Clear();
             scenes[index]();
             Behaviours().ForEach(b => Send(b, "Awake"));
             StartNew();
@@ -232,11 +233,16 @@ namespace UnityEngine
             o.transform.children.ForEach(child => Remove(child.gameObject));
         }
 
-        internal static List<MonoBehaviour> Behaviours()
+        static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            objects.FindAll(o => o.activeSelf).ForEach(o => behaviours.AddRange(o.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c)));
+            objects.FindAll(o => o.activeSelf).ForEach(o => behaviours.AddRange(Behaviours(o)));
             return behaviours;
+        }
+
+        internal static List<MonoBehaviour> Behaviours(GameObject o)
+        {
+            return o.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c);
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
