@@ -127,7 +127,7 @@ namespace UnityEngine
             }
             else if (words[0] == "click" && words.Length > 1)
             {
-                Click(line.Trim().Substring(6));
+                Click(string.Join(" ", words, 1, words.Length - 1));
             }
             else if (!Play(words))
             {
