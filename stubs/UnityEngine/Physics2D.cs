@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, written for this project: 2D bodies, box colliders, contacts and line casts.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -92,11 +93,12 @@ namespace UnityEngine
         {
             RaycastHit2D hit = new RaycastHit2D();
             float nearest = 2;
-            foreach (BoxCollider2D box in Colliders().FindAll(box => (layerMask & 1 << box.gameObject.layer) != 0))
+            foreach (BoxCollider2D box in Host.Components<BoxCollider2D>().FindAll(box => (layerMask & 1 << box.gameObject.layer) != 0))
             {
-                if (box.Entry(start, end) < nearest)
+                float entry = box.Entry(start, end);
+                if (entry < nearest)
                 {
-                    nearest = box.Entry(start, end);
+                    nearest = entry;
                     hit.collider = box;
                 }
             }
@@ -106,11 +108,11 @@ namespace UnityEngine
         // The physics step: bodies move by their velocity, then the pairs that start, go on or stop touching hear of it.
         internal static void Step()
         {
-            foreach (GameObject o in Host.objects.FindAll(o => o.activeSelf && o.GetComponent<Rigidbody2D>() != null))
+            foreach (Rigidbody2D body in Host.Components<Rigidbody2D>())
             {
-                o.transform.position += (Vector3)(o.GetComponent<Rigidbody2D>().velocity * Time.fixedDeltaTime);
+                body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
             }
-            List<BoxCollider2D> boxes = Colliders();
+            List<BoxCollider2D> boxes = Host.Components<BoxCollider2D>();
             HashSet<(BoxCollider2D, BoxCollider2D)> now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
             {
@@ -148,15 +150,14 @@ namespace UnityEngine
         static void Tell(BoxCollider2D a, BoxCollider2D b, string message)
         {
             bool collision = message == "OnCollisionEnter2D";
-            Host.Behaviours(a.gameObject).ForEach(s => Host.Send(s, message, collision ? new Collision2D { collider = b } : (object)b));
-            Host.Behaviours(b.gameObject).ForEach(s => Host.Send(s, message, collision ? new Collision2D { collider = a } : (object)a));
-        }
-
-        static List<BoxCollider2D> Colliders()
-        {
-            List<BoxCollider2D> boxes = new List<BoxCollider2D>();
-            Host.objects.FindAll(o => o.activeSelf).ForEach(o => boxes.AddRange(o.components.FindAll(c => c is BoxCollider2D).ConvertAll(c => (BoxCollider2D)c)));
-            return boxes;
+            foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>())
+            {
+                Host.Send(script, message, collision ? new Collision2D { collider = b } : (object)b);
+            }
+            foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>())
+            {
+                Host.Send(script, message, collision ? new Collision2D { collider = a } : (object)a);
+            }
         }
     }
 }

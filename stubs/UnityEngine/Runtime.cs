@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.UI;
 
@@ -89,7 +90,7 @@ namespace UnityEngine
             routines.Clear();
             Physics2D.touching.Clear();
             scenes[index]();
-            Behaviours().ForEach(b => Send(b, "Awake"));
+            Components<MonoBehaviour>().ForEach(b => Send(b, "Awake"));
             StartNew();
         }
 
@@ -193,7 +194,7 @@ namespace UnityEngine
             clock += Time.deltaTime;
             Time.time = (float)clock;
             StartNew();
-            List<MonoBehaviour> behaviours = Behaviours();
+            List<MonoBehaviour> behaviours = Components<MonoBehaviour>();
             if (Time.timeScale > 0)
             {
                 behaviours.ForEach(b => Send(b, "FixedUpdate"));
@@ -219,7 +220,7 @@ namespace UnityEngine
 
         static void StartNew()
         {
-            foreach (MonoBehaviour behaviour in Behaviours().FindAll(b => !b.started))
+            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>().FindAll(b => !b.started))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
@@ -233,16 +234,12 @@ namespace UnityEngine
             o.transform.children.ForEach(child => Remove(child.gameObject));
         }
 
-        static List<MonoBehaviour> Behaviours()
+        // The components of type T on the scene's active objects.
+        internal static List<T> Components<T>()
         {
-            List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-            objects.FindAll(o => o.activeSelf).ForEach(o => behaviours.AddRange(Behaviours(o)));
-            return behaviours;
-        }
-
-        internal static List<MonoBehaviour> Behaviours(GameObject o)
-        {
-            return o.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c);
+            List<T> found = new List<T>();
+            objects.FindAll(o => o.activeSelf).ForEach(o => found.AddRange(o.components.OfType<T>()));
+            return found;
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
