@@ -47,8 +47,7 @@ public class GameManager : MonoBehaviour
                 gameStatus = 0;
             }
         }
-
-        if (Input.GetKeyDown(KeyCode.Escape))
+        else if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (gameStatus == 2)
             {

@@ -53,6 +53,7 @@ public class LosingTests
         Assert.NotNull(Play.Find("Restart_Text"));
         Play.Run("3");
         Assert.InRange(Play.Position("Game_Over_Image").y, 0.4, 0.5);
+        Assert.DoesNotContain("Paused", Play.Run("0.02 Escape"));
         string screen = Play.Run("0.02 R", "look");
         Assert.Contains("\"Score: 0\"", screen);
         Assert.Contains("\"HP: 100\"", screen);
