@@ -83,7 +83,7 @@ public class Enemy_Graverobber : MonoBehaviour
 		else if (other.name == "Defense_Bat(Clone)")
 		{
 			Destroy(other.gameObject);
-            if (_health - 20 <= 0) _UI_Manager.AddScore(5);
+            if (_health - _batDamage <= 0) _UI_Manager.AddScore(5);
             TakeDamage(_batDamage);
         }
 
@@ -100,7 +100,7 @@ public class Enemy_Graverobber : MonoBehaviour
 		else if (other.name == "Defense_Ghost(Clone)")
 		{
 			Destroy(other.gameObject);
-			if (_health - 20 <= 0) _UI_Manager.AddScore(5);
+			if (_health - _ghostDamage <= 0) _UI_Manager.AddScore(5);
 			TakeDamage(_ghostDamage);
 			if (_speedModifier == 1)
 			{
